@@ -23,7 +23,7 @@ public class Finish : MonoBehaviour
 		og.GameScene.m_passEffect.gameObject.transform.position = base.gameObject.transform.position + Vector3.back;
 		// The pass effect becomes active half a second after the pass animation starts; enabling
 		// it starts the fireworks.
-		LeanTween.delayedCall(0.5f, delegate
+		LeanTween.delayedCall(0.5f, delegate()
 		{
 			og.GameScene.m_passEffect.gameObject.SetActive(true);
 		});

@@ -5,6 +5,8 @@ public class GameMgr : MonoBehaviour
 {
 	public AudioClip m_uiButtonClickedSfx;
 
+	public AudioClip uiButtonDeniedSfx;
+
 	private GameScene m_gameScene;
 
 	private bool m_isGameActive;

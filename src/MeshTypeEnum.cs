@@ -1,0 +1,8 @@
+public enum MeshTypeEnum
+{
+    Arc,
+    Circle,
+    Fan,
+    Box,
+    Spiral
+}
