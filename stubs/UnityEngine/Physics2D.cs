@@ -69,11 +69,6 @@ namespace UnityEngine
         {
             m_paths[index] = points;
         }
-
-        public Vector2[] GetPath(int index)
-        {
-            return m_paths[index];
-        }
     }
 
     public struct ContactPoint2D
@@ -98,13 +93,14 @@ namespace UnityEngine
         internal static void Step()
         {
             Collider2D[] colliders = Runtime.s_objects.Where(go => go.activeInHierarchy).SelectMany(go => go.m_components.OfType<Collider2D>()).ToArray();
+            var paths = colliders.ToDictionary(c => c, c => c.WorldPaths());
             var touching = new HashSet<(Collider2D, Collider2D)>();
             var begun = new List<(Rigidbody2D, Collider2D, Collider2D, Vector2)>();
             foreach (Collider2D own in colliders.Where(c => c.Body != null && !c.Body.isKinematic))
             {
                 foreach (Collider2D other in colliders.Where(c => c.Body != own.Body))
                 {
-                    if (Overlap(own.WorldPaths(), other.WorldPaths(), out Vector2 point))
+                    if (Overlap(paths[own], paths[other], out Vector2 point))
                     {
                         touching.Add((own, other));
                         if (!s_touching.Contains((own, other)))

@@ -120,11 +120,6 @@ namespace UnityEngine
         {
             get { return new Color(1f, 1f, 1f); }
         }
-
-        public override string ToString()
-        {
-            return string.Format("RGBA({0:F2}, {1:F2}, {2:F2}, {3:F2})", r, g, b, a);
-        }
     }
 
     public static class Mathf
