@@ -7,7 +7,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
     protected const string Play = "tap HomeScene.PlayButtonClicked";
     protected const string Skip = "tap GameScene.OnSkipPressed";
@@ -17,6 +17,14 @@ public abstract class GameTest
     protected GameTest()
     {
         Console.SetOut(m_log);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(m_folder))
+        {
+            Directory.Delete(m_folder, true);
+        }
     }
 
     protected static HomeScene Home
