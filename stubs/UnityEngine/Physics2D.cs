@@ -94,18 +94,19 @@ namespace UnityEngine
         {
             Collider2D[] colliders = Runtime.s_objects.Where(go => go.activeInHierarchy).SelectMany(go => go.m_components.OfType<Collider2D>()).ToArray();
             var paths = colliders.ToDictionary(c => c, c => c.WorldPaths());
+            var bodies = colliders.ToDictionary(c => c, c => c.Body);
             var touching = new HashSet<(Collider2D, Collider2D)>();
             var begun = new List<(Rigidbody2D, Collider2D, Collider2D, Vector2)>();
-            foreach (Collider2D own in colliders.Where(c => c.Body != null && !c.Body.isKinematic))
+            foreach (Collider2D own in colliders.Where(c => bodies[c] != null && !bodies[c].isKinematic))
             {
-                foreach (Collider2D other in colliders.Where(c => c.Body != own.Body))
+                foreach (Collider2D other in colliders.Where(c => bodies[c] != bodies[own]))
                 {
                     if (Overlap(paths[own], paths[other], out Vector2 point))
                     {
                         touching.Add((own, other));
                         if (!s_touching.Contains((own, other)))
                         {
-                            begun.Add((own.Body, own, other, point));
+                            begun.Add((bodies[own], own, other, point));
                         }
                     }
                 }
@@ -119,7 +120,7 @@ namespace UnityEngine
                 }
                 else
                 {
-                    Runtime.SendToObject(body.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = other.gameObject, rigidbody = other.Body, contacts = new[] { new ContactPoint2D { point = point } } });
+                    Runtime.SendToObject(body.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = other.gameObject, rigidbody = bodies[other], contacts = new[] { new ContactPoint2D { point = point } } });
                 }
             }
         }
