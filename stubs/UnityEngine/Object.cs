@@ -63,12 +63,17 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfType(Type type, bool includeInactive)
         {
-            return Runtime.s_objects.Where(go => includeInactive || go.activeInHierarchy).SelectMany(go => go.m_components).Where(type.IsInstanceOfType).ToArray();
+            return Components(includeInactive).Where(type.IsInstanceOfType).ToArray();
         }
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Runtime.s_objects.Where(go => go.activeInHierarchy).SelectMany(go => go.m_components).OfType<T>().FirstOrDefault();
+            return Components(false).OfType<T>().FirstOrDefault();
+        }
+
+        private static IEnumerable<Component> Components(bool includeInactive)
+        {
+            return Runtime.s_objects.Where(go => includeInactive || go.activeInHierarchy).SelectMany(go => go.m_components);
         }
     }
 
