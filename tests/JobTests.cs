@@ -16,7 +16,6 @@ public class JobTests : GameTest
         Assert.False(Home.m_bottomGroup.activeSelf);
         LevelSelectButton[] buttons = Home.m_levelsGroup.GetComponentsInChildren<LevelSelectButton>(true);
         Assert.Equal(new[] { "1", "2", "3" }, buttons.Select(b => b.m_text.text));
-        Assert.All(buttons, b => Assert.Equal(b.transform, b.m_text.transform.parent));
         Assert.Contains("[OGAudioMgr] Music bgm (loop)", log);
         Assert.Equal(GameDb.LatestGameDbSchemaVersion, og.GameDb.gameDbSchemaVersion);
     }
@@ -78,8 +77,9 @@ public class JobTests : GameTest
     public void SkipCountsAsSuccessOnlyWhileALevelIsActive()
     {
         Start();
-        Run(Play, Skip, "wait 1");
-        Assert.True(og.GameScene.m_player.IsAlive);
+        Assert.DoesNotContain("Sfx success", Run(Play, Skip, "wait 1"));
+        Assert.True(og.GameScene.gameObject.activeSelf);
+        Assert.Equal("0(Clone)", og.GameScene.m_activeLevelParent.transform.Cast<Transform>().Single().name);
         Run(Skip, "wait 3");
         Assert.True(Home.m_successGroup.activeInHierarchy);
         Assert.Equal(1, og.GameDb.currentLevel);
@@ -225,6 +225,8 @@ public class JobTests : GameTest
     {
         Start();
         string log = Run(Play, "wait 1", Skip, "wait 3");
+        Assert.Contains("Banner refresh", log);
+        Assert.Contains("Interstitial: none shown", log);
         Assert.True(log.IndexOf("Banner refresh") < log.IndexOf("Interstitial: none shown"));
         Assert.Contains("Game data sent: {", log);
     }

@@ -27,14 +27,6 @@ public class OGDatastore : Singleton<OGDatastore>
         GameDb = File.Exists(FilePath) ? JsonSerializer.Deserialize<GameDb>(File.ReadAllText(FilePath), s_json) : new GameDb();
     }
 
-    private void OnApplicationPause(bool pauseStatus)
-    {
-        if (pauseStatus)
-        {
-            SaveGameDbToDisk();
-        }
-    }
-
     private void OnApplicationQuit()
     {
         SaveGameDbToDisk();

@@ -209,14 +209,12 @@ namespace UnityEngine.Rendering
 {
     public enum ShadowCastingMode
     {
-        Off,
-        On
+        Off
     }
 
     public enum ReflectionProbeUsage
     {
-        Off,
-        BlendProbes
+        Off
     }
 }
 

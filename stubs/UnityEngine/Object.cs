@@ -194,13 +194,11 @@ namespace UnityEngine
         public string tag
         {
             get { return m_gameObject.tag; }
-            set { m_gameObject.tag = value; }
         }
 
         public override string name
         {
             get { return m_gameObject.name; }
-            set { m_gameObject.name = value; }
         }
 
         public T GetComponent<T>()
