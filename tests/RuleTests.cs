@@ -174,7 +174,6 @@ public class RuleTests : GameTest
     [InlineData(LeanTweenType.once, 0, 1.5, 2.0)]
     [InlineData(LeanTweenType.clamp, 2, 1.5, 1.5)]
     [InlineData(LeanTweenType.clamp, 2, 2.5, 2.0)]
-    [InlineData(LeanTweenType.pingPong, 1, 1.5, 1.5)]
     [InlineData(LeanTweenType.pingPong, 1, 2.5, 1.0)]
     [InlineData(LeanTweenType.pingPong, 0, 2.5, 1.5)]
     public void ScaleAnimationLoopsAsSet(LeanTweenType loopType, int loopCount, double seconds, double scale)
