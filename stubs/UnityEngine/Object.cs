@@ -63,17 +63,12 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfType(Type type, bool includeInactive)
         {
-            return Components(includeInactive).Where(type.IsInstanceOfType).ToArray();
+            return Runtime.Components(includeInactive).Where(type.IsInstanceOfType).ToArray();
         }
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Components(false).OfType<T>().FirstOrDefault();
-        }
-
-        private static IEnumerable<Component> Components(bool includeInactive)
-        {
-            return Runtime.s_objects.Where(go => includeInactive || go.activeInHierarchy).SelectMany(go => go.m_components);
+            return Runtime.Components(false).OfType<T>().FirstOrDefault();
         }
     }
 

@@ -92,7 +92,7 @@ namespace UnityEngine
         /// Each non-kinematic body's colliders against all others; a message where an overlap begins.
         internal static void Step()
         {
-            Collider2D[] colliders = Runtime.s_objects.Where(go => go.activeInHierarchy).SelectMany(go => go.m_components.OfType<Collider2D>()).ToArray();
+            Collider2D[] colliders = Runtime.Components(false).OfType<Collider2D>().ToArray();
             var paths = colliders.ToDictionary(c => c, c => c.WorldPaths());
             var bodies = colliders.ToDictionary(c => c, c => c.Body);
             var touching = new HashSet<(Collider2D, Collider2D)>();
