@@ -22,9 +22,7 @@ namespace UnityEngine
         {
             float x = (position.x / ScreenWidth * 2f - 1f) * orthographicSize * ScreenWidth / ScreenHeight;
             float y = (position.y / ScreenHeight * 2f - 1f) * orthographicSize;
-            float angle = transform.WorldAngle * Mathf.Deg2Rad;
-            Vector3 p = transform.position;
-            return new Vector3(p.x + x * Mathf.Cos(angle) - y * Mathf.Sin(angle), p.y + x * Mathf.Sin(angle) + y * Mathf.Cos(angle), p.z + position.z);
+            return transform.position + Transform.Rotate(new Vector3(x, y, position.z), transform.WorldAngle);
         }
     }
 

@@ -326,7 +326,7 @@ namespace UnityEngine
             return new Vector3(local.x / localScale.x, local.y / localScale.y, local.z / localScale.z);
         }
 
-        private static Vector3 Rotate(Vector3 v, float degrees)
+        internal static Vector3 Rotate(Vector3 v, float degrees)
         {
             float c = Mathf.Cos(degrees * Mathf.Deg2Rad), s = Mathf.Sin(degrees * Mathf.Deg2Rad);
             return new Vector3(v.x * c - v.y * s, v.x * s + v.y * c, v.z);
