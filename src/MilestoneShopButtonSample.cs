@@ -17,6 +17,7 @@ public class MilestoneShopButtonSample : BaseShopButtonSample
 		this.m_newTagImage.SetActive(this.selectedCharacter.isNew);
 		if (this.selectedCharacter.isNew)
 		{
+			LeanTween.cancel(this.m_newTagImage);
 			// Swings the tag to 15 degrees first, then ping-pongs between -15 and 15 with a
 			// one-second leg.
 			LeanTween.rotateZ(this.m_newTagImage, 15f, 0.5f);

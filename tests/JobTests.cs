@@ -1,6 +1,8 @@
 // One short test a job, through the start's scene as a player drives it.
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -264,7 +266,7 @@ public class JobTests : GameTest
     public void ShopSampleShowsTheSavedCharactersAndTheLockedDialog()
     {
         Start("{\"isVirginDb\":false,\"highscore\":3,\"totalCoinsEarned\":7,\"charactersForCoin\":[{\"name\":\"Cat\",\"prefabPath\":\"Cat\"}],"
-            + "\"charactersForMilestone\":[{\"name\":\"Dog\",\"value\":5,\"isLocked\":true,\"toDisplayNameInShop\":true,\"prefabPath\":\"Dog\"}]}");
+            + "\"charactersForMilestone\":[{\"name\":\"Dog\",\"value\":5,\"isLocked\":true,\"isNew\":true,\"toDisplayNameInShop\":true,\"prefabPath\":\"Dog\"}]}");
         string log = Run("tap OGSceneMgr.GoToScene<ShopSceneSample>", "show");
         Assert.Contains("Best \"BEST 3\"", log);
         Assert.Contains("Coins \"7\"", log);
@@ -277,6 +279,10 @@ public class JobTests : GameTest
         Run("tap ShopSceneSample.CloseMilestoneLockedDialog", "tap ShopSceneSample.OnBackHomeClick");
         Assert.False(og.SceneMgr.GetScene<ShopSceneSample>().m_milestoneCharacterLockedDialog.activeSelf);
         Assert.True(Home.m_homeGroup.activeInHierarchy);
+        Run("tap OGSceneMgr.GoToScene<ShopSceneSample>");
+        Transform tag = og.SceneMgr.GetScene<ShopSceneSample>().m_contentPanel.GetComponentInChildren<MilestoneShopButtonSample>().m_newTagImage.transform;
+        var tweens = (List<LTDescr>)typeof(LeanTween).GetField("s_tweens", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        Assert.Equal(2, tweens.Count(t => t.trans == tag));
     }
 
     [Fact]
