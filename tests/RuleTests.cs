@@ -1,4 +1,4 @@
-// The rules, branches and error paths that the jobs rest on.
+// The rules, branches and error paths that play rests on.
 using System.Linq;
 using UnityEngine;
 using Xunit;

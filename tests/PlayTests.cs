@@ -1,4 +1,4 @@
-// One short test a job, through the start's scene as a player drives it.
+// One short test for each thing a player does, driven through the start's scene.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -6,7 +6,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class JobTests : GameTest
+public class PlayTests : GameTest
 {
     [Fact]
     public void StartShowsHomeWithOneLabelledButtonALevelAndMusic()
