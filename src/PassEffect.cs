@@ -26,10 +26,10 @@ public class PassEffect : MonoBehaviour
 
 	private void Awake()
 	{
-		this.m_fireworkTrails = new GameObject[8];
-		this.m_fireworkHeads = new GameObject[8];
-		this.m_fireworkBalls = new GameObject[8];
-		for (int i = 0; i < 8; i++)
+		this.m_fireworkTrails = new GameObject[numFireworks];
+		this.m_fireworkHeads = new GameObject[numFireworks];
+		this.m_fireworkBalls = new GameObject[numFireworks];
+		for (int i = 0; i < numFireworks; i++)
 		{
 			// Index 0 reuses the assigned object itself; the other seven are copies, all parented
 			// here.
@@ -38,17 +38,17 @@ public class PassEffect : MonoBehaviour
 			this.m_fireworkTrails[i].transform.localPosition = Vector3.zero;
 			// Trails and heads are spread 45 degrees apart around a full circle; balls sit midway
 			// between them at +22.5.
-			this.m_fireworkTrails[i].transform.localEulerAngles = new Vector3(0f, 0f, (float)(45 * i));
+			this.m_fireworkTrails[i].transform.localEulerAngles = new Vector3(0f, 0f, 45 * i);
 			this.m_fireworkTrails[i].SetActive(false);
 			this.m_fireworkHeads[i] = ((i != 0) ? UnityEngine.Object.Instantiate<GameObject>(this.m_fireworkHead) : this.m_fireworkHead);
 			this.m_fireworkHeads[i].transform.parent = base.gameObject.transform;
 			this.m_fireworkHeads[i].transform.localPosition = Vector3.zero;
-			this.m_fireworkHeads[i].transform.localEulerAngles = new Vector3(0f, 0f, (float)(45 * i));
+			this.m_fireworkHeads[i].transform.localEulerAngles = new Vector3(0f, 0f, 45 * i);
 			this.m_fireworkHeads[i].SetActive(false);
 			this.m_fireworkBalls[i] = ((i != 0) ? UnityEngine.Object.Instantiate<GameObject>(this.m_fireworkBall) : this.m_fireworkBall);
 			this.m_fireworkBalls[i].transform.parent = base.gameObject.transform;
 			this.m_fireworkBalls[i].transform.localPosition = Vector3.zero;
-			this.m_fireworkBalls[i].transform.localEulerAngles = new Vector3(0f, 0f, (float)(45 * i) + 22.5f);
+			this.m_fireworkBalls[i].transform.localEulerAngles = new Vector3(0f, 0f, 45 * i + 22.5f);
 			this.m_fireworkBalls[i].SetActive(false);
 		}
 	}
@@ -72,7 +72,7 @@ public class PassEffect : MonoBehaviour
 
 	public void PlayEffect()
 	{
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < numFireworks; i++)
 		{
 			// Copied so each completion callback hides its own firework and not the last index.
 			int i2 = i;
@@ -80,7 +80,7 @@ public class PassEffect : MonoBehaviour
 			this.m_fireworkBalls[i].SetActive(true);
 			MeshUtility.SetAlpha(this.m_fireworkBalls[i], 1f);
 			// Balls fly 1.75 out over 0.8 s and fade from 0.52 s, finishing at 0.92 s.
-			LeanTween.moveLocal(this.m_fireworkBalls[i], this.m_fireworkBalls[i].transform.up * 1.75f, 0.8f).setEase(LeanTweenType.easeOutExpo);
+			LeanTween.moveLocal(this.m_fireworkBalls[i], this.m_fireworkBalls[i].transform.up * fireworkTrailRadius, fireworkTrailTime).setEase(LeanTweenType.easeOutExpo);
 			LeanTween.alpha(this.m_fireworkBalls[i], 0f, 0.4f).setDelay(0.52f).setOnComplete(delegate
 			{
 				this.m_fireworkBalls[i2].SetActive(false);
@@ -88,7 +88,7 @@ public class PassEffect : MonoBehaviour
 			this.m_fireworkTrails[i].transform.localPosition = Vector3.zero;
 			this.m_fireworkTrails[i].SetActive(true);
 			// Trails start 0.12 s late, so they end at 0.92 s and are hidden then.
-			LeanTween.moveLocal(this.m_fireworkTrails[i], this.m_fireworkTrails[i].transform.up * 1.75f, 0.8f).setEase(LeanTweenType.easeOutExpo).setDelay(0.120000005f).setOnComplete(delegate
+			LeanTween.moveLocal(this.m_fireworkTrails[i], this.m_fireworkTrails[i].transform.up * fireworkTrailRadius, fireworkTrailTime).setEase(LeanTweenType.easeOutExpo).setDelay(0.120000005f).setOnComplete(delegate
 			{
 				this.m_fireworkTrails[i2].SetActive(false);
 			});
@@ -100,7 +100,7 @@ public class PassEffect : MonoBehaviour
 			LeanTween.scale(this.m_fireworkHeads[i], Vector3.one, 0.2f).setDelay(0.32000002f);
 			// Heads travel 1.3 times the trail distance (2.275) for 1.2 times the time (0.96 s),
 			// appear at 0.32 s and fade out from 0.92 s.
-			LeanTween.moveLocal(this.m_fireworkHeads[i], this.m_fireworkHeads[i].transform.up * 2.2749999f, 0.96000004f).setEase(LeanTweenType.easeOutExpo).setDelay(0.120000005f);
+			LeanTween.moveLocal(this.m_fireworkHeads[i], this.m_fireworkHeads[i].transform.up * (fireworkTrailRadius * 1.3f), fireworkTrailTime * 1.2f).setEase(LeanTweenType.easeOutExpo).setDelay(0.120000005f);
 			LeanTween.alpha(this.m_fireworkHeads[i], 0f, 0.4f).setEase(LeanTweenType.easeInExpo).setDelay(0.92f);
 		}
 		// Only tweens on this object itself are cancelled; the child tweens started above keep
