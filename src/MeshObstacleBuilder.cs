@@ -23,11 +23,11 @@ public class MeshObstacleBuilder : ObstacleBuilder
 	public override void CreateObstacle()
 	{
 		base.gameObject.name = this.MeshType.ToString() + " Obstacle";
-		GameObject gameObject = base.InstantiateChild(this.MeshType.ToString());
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.transform.localEulerAngles = Vector3.zero;
-		gameObject.transform.localScale = Vector3.one;
-		MeshBuilder meshBuilder = gameObject.AddComponent<MeshBuilder>();
+		GameObject child = base.InstantiateChild(this.MeshType.ToString());
+		child.transform.localPosition = Vector3.zero;
+		child.transform.localEulerAngles = Vector3.zero;
+		child.transform.localScale = Vector3.one;
+		MeshBuilder meshBuilder = child.AddComponent<MeshBuilder>();
 		this.InitializeMeshRenderer(meshBuilder.MyMeshRenderer);
 		// Mesh settings are copied from this builder before Build, so they must all be set before
 		// the Build call.

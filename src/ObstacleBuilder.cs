@@ -22,10 +22,10 @@ public abstract class ObstacleBuilder : MonoBehaviour
 		Transform[] componentsInChildren = base.GetComponentsInChildren<Transform>();
 		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
-			Transform transform = componentsInChildren[i];
-			if (!(transform == base.transform))
+			Transform child = componentsInChildren[i];
+			if (child != base.transform)
 			{
-				GameUtility.Destroy(transform.gameObject);
+				GameUtility.Destroy(child.gameObject);
 			}
 		}
 	}
