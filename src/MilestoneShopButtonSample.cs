@@ -44,11 +44,7 @@ public class MilestoneShopButtonSample : BaseShopButtonSample
 	}
 	public void OnLockButtonClicked()
 	{
-		OGAudioMgr.Instance.PlaySfx(ogs.GameMgr.uiButtonDeniedSfx, new object[]
-		{
-			"volume",
-			0.5f
-		});
+		OGAudioMgr.Instance.PlaySfx(ogs.GameMgr.uiButtonDeniedSfx, "volume", 0.5f);
 		this.shopScene.GetComponentInChildren<ShopSceneSample>().ShakeHighscoreText();
 		this.shopScene.GetComponentInChildren<ShopSceneSample>().ShowMilestoneCharacterLockedDialog(this.selectedCharacter.value);
 	}

@@ -12,7 +12,7 @@ public class ShopSceneSample : OGBaseScene
 	public UnityEngine.GameObject m_milestoneCharacterLockedDialog;
 	public UnityEngine.UI.Text m_milestoneLockedMessageText;
 	private bool m_isShakingCoinText;
-	private bool m_isShakingHghscoreText;
+	private bool m_isShakingHighscoreText;
 	/// <summary>
 	/// Builds one button per coin character and one per milestone character, in that order, under
 	/// m_contentPanel.
@@ -22,41 +22,41 @@ public class ShopSceneSample : OGBaseScene
 		// The milestone template stays hidden so it never shows as an extra button; only its
 		// copies are activated.
 		this.m_milestoneShopButtonTemplate.SetActive(false);
-		foreach (CharacterDb current in OG.Datastore.GameDb.charactersForCoin)
+		foreach (CharacterDb character in OG.Datastore.GameDb.charactersForCoin)
 		{
-			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.m_coinShopButtonTemplate);
-			gameObject.transform.SetParent(this.m_contentPanel);
-			gameObject.transform.localScale = UnityEngine.Vector3.one;
-			gameObject.SetActive(true);
-			CoinShopButtonSample component = gameObject.GetComponent<CoinShopButtonSample>();
-			component.selectedCharacter = current;
-			UnityEngine.GameObject gameObject2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(current.prefabPath));
-			gameObject2.transform.SetParent(component.characterGameObject.transform);
-			gameObject2.transform.localPosition = UnityEngine.Vector3.zero;
+			UnityEngine.GameObject button = UnityEngine.Object.Instantiate(this.m_coinShopButtonTemplate);
+			button.transform.SetParent(this.m_contentPanel);
+			button.transform.localScale = UnityEngine.Vector3.one;
+			button.SetActive(true);
+			CoinShopButtonSample shopButton = button.GetComponent<CoinShopButtonSample>();
+			shopButton.selectedCharacter = character;
+			UnityEngine.GameObject characterObj = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(character.prefabPath));
+			characterObj.transform.SetParent(shopButton.characterGameObject.transform);
+			characterObj.transform.localPosition = UnityEngine.Vector3.zero;
 			// Uniform scale from the prefab height, e.g. a 250-high prefab gets 125 / 250 = 0.5; a
 			// zero height would give an infinite scale.
-			float num = 125f / gameObject2.GetComponent<UnityEngine.RectTransform>().sizeDelta.y;
-			gameObject2.transform.localScale = new UnityEngine.Vector3(num, num, 1f);
+			float scale = DefaultCharacterImageHeight / characterObj.GetComponent<UnityEngine.RectTransform>().sizeDelta.y;
+			characterObj.transform.localScale = new UnityEngine.Vector3(scale, scale, 1f);
 		}
-		foreach (CharacterDb current2 in OG.Datastore.GameDb.charactersForMilestone)
+		foreach (CharacterDb character in OG.Datastore.GameDb.charactersForMilestone)
 		{
-			UnityEngine.GameObject gameObject3 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.m_milestoneShopButtonTemplate);
-			gameObject3.transform.SetParent(this.m_contentPanel);
-			gameObject3.transform.localScale = UnityEngine.Vector3.one;
-			gameObject3.SetActive(true);
-			MilestoneShopButtonSample component2 = gameObject3.GetComponent<MilestoneShopButtonSample>();
-			component2.selectedCharacter = current2;
-			UnityEngine.GameObject gameObject4 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(current2.prefabPath));
-			gameObject4.transform.SetParent(component2.characterGameObject.transform);
-			gameObject4.transform.localPosition = UnityEngine.Vector3.zero;
-			float num2 = 125f / gameObject4.GetComponent<UnityEngine.RectTransform>().sizeDelta.y;
-			gameObject4.transform.localScale = new UnityEngine.Vector3(num2, num2, 1f);
+			UnityEngine.GameObject button = UnityEngine.Object.Instantiate(this.m_milestoneShopButtonTemplate);
+			button.transform.SetParent(this.m_contentPanel);
+			button.transform.localScale = UnityEngine.Vector3.one;
+			button.SetActive(true);
+			MilestoneShopButtonSample shopButton = button.GetComponent<MilestoneShopButtonSample>();
+			shopButton.selectedCharacter = character;
+			UnityEngine.GameObject characterObj = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(character.prefabPath));
+			characterObj.transform.SetParent(shopButton.characterGameObject.transform);
+			characterObj.transform.localPosition = UnityEngine.Vector3.zero;
+			float scale = DefaultCharacterImageHeight / characterObj.GetComponent<UnityEngine.RectTransform>().sizeDelta.y;
+			characterObj.transform.localScale = new UnityEngine.Vector3(scale, scale, 1f);
 			// A second copy of the same prefab sits under the lock overlay at the same scale, so
 			// the locked look matches the unlocked one.
-			UnityEngine.GameObject gameObject5 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(current2.prefabPath));
-			gameObject5.transform.SetParent(component2.m_lockCharacterGObj.transform);
-			gameObject5.transform.localPosition = UnityEngine.Vector3.zero;
-			gameObject5.transform.localScale = new UnityEngine.Vector3(num2, num2, 1f);
+			UnityEngine.GameObject lockCharacterObj = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(character.prefabPath));
+			lockCharacterObj.transform.SetParent(shopButton.m_lockCharacterGObj.transform);
+			lockCharacterObj.transform.localPosition = UnityEngine.Vector3.zero;
+			lockCharacterObj.transform.localScale = new UnityEngine.Vector3(scale, scale, 1f);
 		}
 	}
 	/// <summary>
@@ -79,11 +79,7 @@ public class ShopSceneSample : OGBaseScene
 	}
 	public void ShowMilestoneCharacterLockedDialog(int highscoreRequired)
 	{
-		OGAudioMgr.Instance.PlaySfx(ogs.GameMgr.uiButtonDeniedSfx, new object[]
-		{
-			"volume",
-			0.5f
-		});
+		OGAudioMgr.Instance.PlaySfx(ogs.GameMgr.uiButtonDeniedSfx, "volume", 0.5f);
 		this.m_milestoneCharacterLockedDialog.SetActive(true);
 		// Starts from zero scale so the dialog bounces open from nothing.
 		this.m_milestoneCharacterLockedDialog.transform.localScale = UnityEngine.Vector3.zero;
@@ -109,9 +105,9 @@ public class ShopSceneSample : OGBaseScene
 	}
 	public void ShakeHighscoreText()
 	{
-		if (!this.m_isShakingHghscoreText)
+		if (!this.m_isShakingHighscoreText)
 		{
-			this.m_isShakingHghscoreText = true;
+			this.m_isShakingHighscoreText = true;
 			base.StartCoroutine("ShakeHighscore");
 		}
 	}
@@ -121,13 +117,11 @@ public class ShopSceneSample : OGBaseScene
 		yield return new UnityEngine.WaitForSeconds(0.2f);
 		// Cleared only after the wait so a shake already running is not restarted.
 		this.m_isShakingCoinText = false;
-		yield break;
 	}
 	private System.Collections.IEnumerator ShakeHighscore()
 	{
 		OGCommonAnimations.Instance.ShakeGameObject(this.m_highscoreText.gameObject, 0.2f, 0.2f);
 		yield return new UnityEngine.WaitForSeconds(0.2f);
-		this.m_isShakingHghscoreText = false;
-		yield break;
+		this.m_isShakingHighscoreText = false;
 	}
 }
