@@ -130,7 +130,7 @@ public class GameMgr : MonoBehaviour
 
 	public void PlayUIButtonClickSfx()
 	{
-		OGAudioMgr.Instance.PlaySfx(this.m_uiButtonClickedSfx, new object[0]);
+		OGAudioMgr.Instance.PlaySfx(this.m_uiButtonClickedSfx);
 	}
 
 	private void OnApplicationPause(bool pauseStatus)
