@@ -128,7 +128,7 @@ public class GameScene : OGBaseScene
         }
         // The modulo wraps past the last level, so score 7 with 5 levels loads level 2. This
         // assumes the level keys run from 0 to Count-1 with no gaps; any gap throws.
-        GameObject levelInstanceObj = (GameObject) Object.Instantiate(m_levels[m_curScore % LevelsCount].gameObject);        
+        GameObject levelInstanceObj = Object.Instantiate(m_levels[m_curScore % LevelsCount].gameObject);        
         levelInstanceObj.transform.parent = m_activeLevelParent.transform;
         levelInstanceObj.transform.localPosition = Vector3.zero;
         levelInstanceObj.SetActive(true);
@@ -247,7 +247,7 @@ public class GameScene : OGBaseScene
         }, 5.68f * 2f, 5.68f * 2f / 2f, 1.00f).setEase(LeanTweenType.easeOutElastic);
         Vector3 cameraPosition = m_player.CollisionPoint;
         cameraPosition.z = Camera.main.transform.position.z;
-        LeanTween.move(Camera.main.gameObject, cameraPosition, 1.00f).setEase(LeanTweenType.easeOutElastic); ;
+        LeanTween.move(Camera.main.gameObject, cameraPosition, 1.00f).setEase(LeanTweenType.easeOutElastic);
         LeanTween.value(Camera.main.gameObject, (arg1, arg2) =>
         {
             // The roll angle is three times the player's x position; at x = 2 the camera ends

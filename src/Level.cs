@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -43,7 +42,7 @@ public class Level : MonoBehaviour
 			AnimationInstruction inst = instruction;
 			if (inst.m_name == "RESET")
 			{
-				this.m_tweens.Add(LeanTween.delayedCall(base.gameObject, inst.m_time, new Action(this.PlayAnimations)));
+				this.m_tweens.Add(LeanTween.delayedCall(base.gameObject, inst.m_time, this.PlayAnimations));
 			}
 			else
 			{
