@@ -22,13 +22,13 @@ public class GameObjectPool : MonoBehaviour
     {
         for (int index = 0; index < m_quantity; index++)
         {
-            GameObject dummy = Instantiate(m_prefab) as GameObject;
-            dummy.transform.parent = this.gameObject.transform;
+            GameObject instance = Instantiate(m_prefab);
+            instance.transform.parent = this.gameObject.transform;
             // Each instance records its pool so it can return itself.
-            dummy.AddComponent<PooledGameObject>().m_pool = this;
-            dummy.SetActive(false);
-            m_available.Add(dummy);
-            m_all.Add(dummy);
+            instance.AddComponent<PooledGameObject>().m_pool = this;
+            instance.SetActive(false);
+            m_available.Add(instance);
+            m_all.Add(instance);
         }
         // Only safe once the pool is filled, because GetInstance never creates new objects.
         if (m_isDeleteOriginalPrefab)

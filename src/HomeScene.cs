@@ -26,11 +26,11 @@ public class HomeScene : OGBaseScene
         // each other level.
         for (int index = 1; index < og.GameScene.LevelsCount; index++)
         {
-            GameObject dummy = Instantiate(m_levelSelectButton.gameObject) as GameObject;
-            LevelSelectButton button = dummy.GetComponent<LevelSelectButton>();
+            GameObject buttonObj = Instantiate(m_levelSelectButton.gameObject);
+            LevelSelectButton button = buttonObj.GetComponent<LevelSelectButton>();
             button.Level = index;
-            RectTransform r = dummy.GetComponent<RectTransform>();
-            dummy.GetComponent<RectTransform>().SetParent(parent);
+            RectTransform r = buttonObj.GetComponent<RectTransform>();
+            buttonObj.GetComponent<RectTransform>().SetParent(parent);
             // Scale is reset after parenting because reparenting can leave the copy with a changed
             // scale.
             r.localScale = Vector3.one;
