@@ -30,7 +30,7 @@ public class HomeScene : OGBaseScene
             LevelSelectButton button = buttonObj.GetComponent<LevelSelectButton>();
             button.Level = index;
             RectTransform r = buttonObj.GetComponent<RectTransform>();
-            buttonObj.GetComponent<RectTransform>().SetParent(parent);
+            r.SetParent(parent);
             // Scale is reset after parenting because reparenting can leave the copy with a changed
             // scale.
             r.localScale = Vector3.one;
